@@ -22,7 +22,7 @@ namespace SGP.Baltie
 
         public BaltieSpace BaltieSpace { get; } = new BaltieSpace();
 
-        public Control Panel { get; private set; }
+        public Control Panel { get; }
 
         protected void PrepareBaltieSprite()
         {
@@ -39,6 +39,17 @@ namespace SGP.Baltie
             base.OnShown(e);
             this.Panel.Focus();
             new XThread(this.Animation);
+        }
+
+        // Mono closes forms on the thread that exits, racing the painting: hand the exit to the UI.
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (this.InvokeRequired)
+            {
+                e.Cancel = true;
+                this.BeginInvoke((Action)Application.Exit);
+            }
+            base.OnFormClosing(e);
         }
     }
 
@@ -59,7 +70,7 @@ namespace SGP.Baltie
 
         public bool Visible { get; private set; }
 
-        // Height is not drawn, so y is not kept.
+        // Height is not drawn.
         public void SetPosition(int x, int y, int z)
         {
             this.X = x;
@@ -182,7 +193,7 @@ namespace SGP.XSpace
                 {
                     using (SolidBrush brush = new SolidBrush(baltie.Color))
                     {
-                        e.Graphics.FillRectangle(brush, (Step / 2) + (baltie.X * Step) + 5, this.Height - (Step * 3 / 2) - (baltie.Z * Step) + 5, Step - 10, Step - 10);
+                        e.Graphics.FillRectangle(brush, 25 + (baltie.X * Step), this.Height - 55 - (baltie.Z * Step), 30, 30);
                     }
                 }
             }
